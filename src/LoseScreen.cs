@@ -36,9 +36,7 @@ public class LoseScreen : MonoBehaviour
                 // The clone is named "houseadpop(Clone)", so a Find on the plain name may not
                 // match it.
                 Destroy(GameObject.Find("houseadpop"));
-				// This reads LevelSelection.sound, while other screens read
-				// LevelSelectionManager.sound.
-				if (LevelSelection.sound == trueValue)
+				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
@@ -47,7 +45,7 @@ public class LoseScreen : MonoBehaviour
 			if (Levelselection.HitTest(Input.mousePosition))
 			{
                 Destroy(GameObject.Find("houseadpop"));
-				if (LevelSelection.sound == trueValue)
+				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);
 				}

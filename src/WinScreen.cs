@@ -37,7 +37,7 @@ public class WinScreen : MonoBehaviour
 		    if (Playagain.HitTest(Input.mousePosition))
 			{
                 Destroy(GameObject.Find("houseadpop"));
-				if (LevelSelection.sound == trueValue)
+				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
@@ -46,7 +46,7 @@ public class WinScreen : MonoBehaviour
 			if (NextLevel.HitTest(Input.mousePosition))
 			{
                 Destroy(GameObject.Find("houseadpop"));
-				if (LevelSelection.sound == trueValue)
+				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
