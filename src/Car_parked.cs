@@ -182,8 +182,8 @@ public class Car_parked : MonoBehaviour
                 pausescreen.active = false;
 		}
 		
-		// Any open overlay, pause included, sets isCollided and stops the car. isCollided is never
-		// cleared here, so mirror restoring in PauseScript stops after the first pause.
+		// Any open overlay, pause included, sets isCollided and stops the car; it is cleared again
+		// once no overlay is open, so PauseScript can bring the mirror back after a pause.
 		if (losescreen.active == trueValue || winscreen.active == trueValue || timeupscreen.active == trueValue || congscreen.active == trueValue || pausescreen.active == trueValue)
 		{
             isCollided = true;
@@ -199,6 +199,7 @@ public class Car_parked : MonoBehaviour
 		else
 		{
 			cameracontrol = true;
+			isCollided = false;
             timer.active = true;
 		}
 	}

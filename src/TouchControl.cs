@@ -172,6 +172,7 @@ public class TouchControl : MonoBehaviour
             }
         }
 
+        handbrake = false;
         for (int i = 0; i < Input.touchCount; i++)
         {
             Touch touch = Input.GetTouch(i);
@@ -186,6 +187,8 @@ public class TouchControl : MonoBehaviour
                     joystick_area.GetScreenRect().Contains(touch.position) || camera_change.GetScreenRect().Contains(touch.position)
                     || levelselection.GetScreenRect().Contains(touch.position))
                     controle_active = true;
+                if (brake.GetScreenRect().Contains(touch.position))
+                    handbrake = true;
                 if (joystick_area.GetScreenRect().Contains(touch.position))
                     is_only_accelerate = false;
                 // Only a new touch outside every control clears controle_active; touches that are
