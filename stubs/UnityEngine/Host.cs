@@ -85,7 +85,7 @@ namespace UnityEngine
 			pendingLoads.Clear();
 			foreach (var index in additive)
 				Build(index);
-			Input.Set();
+			Input.EndFrame();
 		}
 
 		internal static void SetActive(GameObject target, bool value)
@@ -344,15 +344,16 @@ namespace UnityEngine
 		internal static bool down, held, up;
 		internal static readonly HashSet<string> buttons = new HashSet<string>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		static Touch[] current = new Touch[0];
+		static Touch[] current = new Touch[0], last = new Touch[0];
 
+		/// <summary>Each finger's delta is measured from where it was in the last frame.</summary>
 		internal static void Set(params Touch[] touches)
 		{
 			for (var i = 0; i < touches.Length; i++)
 			{
-				var last = current.Where(t => t.fingerId == touches[i].fingerId).ToArray();
-				if (touches[i].phase != TouchPhase.Began && last.Length > 0)
-					touches[i].deltaPosition = touches[i].position - last[0].position;
+				var before = last.Where(t => t.fingerId == touches[i].fingerId).ToArray();
+				if (touches[i].phase != TouchPhase.Began && before.Length > 0)
+					touches[i].deltaPosition = touches[i].position - before[0].position;
 			}
 			current = touches;
 			down = touches.Length > 0 && touches[0].phase == TouchPhase.Began;
@@ -360,6 +361,12 @@ namespace UnityEngine
 			held = touches.Length > 0 && !up;
 			if (touches.Length > 0)
 				mousePosition = touches[0].position;
+		}
+
+		internal static void EndFrame()
+		{
+			last = current;
+			Set();
 		}
 
 		public static int touchCount => current.Length;

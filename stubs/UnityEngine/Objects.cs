@@ -74,6 +74,7 @@ namespace UnityEngine
 		}
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+		public Component[] GetComponents(Type type) => components.Where(type.IsInstanceOfType).ToArray();
 		public Rigidbody rigidbody => (Rigidbody)GetComponent(typeof(Rigidbody));
 		public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
 		public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
