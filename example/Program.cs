@@ -29,7 +29,7 @@ public static class Program
 
 	static float F(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
-	static void Run(string[] w)
+	public static void Run(string[] w)
 	{
 		switch (w[0])
 		{
@@ -73,7 +73,7 @@ public static class Program
 			Host.Frame();
 	}
 
-	static void Touch(Vector2 position, TouchPhase phase)
+	public static void Touch(Vector2 position, TouchPhase phase)
 	{
 		Host.SetTouches(new Touch(0, position, phase));
 		Host.Frame();
@@ -89,7 +89,7 @@ public static class Program
 	}
 
 	/// <summary>The centre of an active GUITexture, or of a collider seen through the scene's orthographic camera.</summary>
-	static Vector2 Point(string name)
+	public static Vector2 Point(string name)
 	{
 		var o = GameObject.Find(name) ?? throw new ArgumentException("no active " + name);
 		var gui = (GUITexture)o.GetComponent(typeof(GUITexture));
