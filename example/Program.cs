@@ -20,7 +20,7 @@ public static class Program
 				if (words.Length > 0)
 					Run(words);
 			}
-			catch (Exception e) when (!(e is OutOfMemoryException))
+			catch (Exception e)
 			{
 				Console.WriteLine("? " + line + ": " + e.Message);
 			}
