@@ -92,7 +92,7 @@ namespace UnityEngine
 		{
 			if (target.self == value)
 				return;
-			var below = objects.Where(o => o.transform.IsUnder(target.transform)).ToList();
+			var below = Below(target);
 			var wasActive = below.Where(o => o.activeInHierarchy).ToList();
 			target.self = value;
 			if (building)
@@ -171,11 +171,16 @@ namespace UnityEngine
 
 		static void Report(Exception e) => Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 
-		static void Send(GameObject o, string message, object argument)
+		/// <summary>Calls the message on each script of the object; false when none has it.</summary>
+		internal static bool Send(GameObject o, string message, params object[] arguments)
 		{
+			var received = false;
 			foreach (var behaviour in o.components.OfType<MonoBehaviour>().ToArray())
-				Call(behaviour, message, argument);
+				received |= Call(behaviour, message, arguments);
+			return received;
 		}
+
+		static List<GameObject> Below(GameObject target) => objects.Where(o => o.transform.IsUnder(target.transform)).ToList();
 
 		internal class Routine
 		{
@@ -228,7 +233,7 @@ namespace UnityEngine
 		{
 			if (obj is GameObject target)
 			{
-				foreach (var o in objects.Where(o => o.transform.IsUnder(target.transform)).ToArray())
+				foreach (var o in Below(target))
 				{
 					o.destroyed = true;
 					objects.Remove(o);

@@ -83,10 +83,7 @@ namespace UnityEngine
 		/// <summary>Calls the method on each script of this object that has it.</summary>
 		public void SendMessage(string methodName)
 		{
-			var received = false;
-			foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
-				received |= Host.Call(behaviour, methodName);
-			if (!received)
+			if (!Host.Send(this, methodName))
 				Host.Output("SendMessage " + methodName + " has no receiver!");
 		}
 
