@@ -41,12 +41,11 @@ public class Preloader : MonoBehaviour
 			loading_gui_texture.texture = texture[(int)framePointer];
 			framePointer += 1;
 			// A loop wraps one frame before the end, so the last texture is never shown. From the
-			// third wrap on, every later wrap also checks progress, because process_count keeps
-			// growing past 3 and the check needs exactly 3.
+			// third wrap on, every wrap checks progress until the level has streamed.
 			if (framePointer == texture.Length - 1)
 			{
 				process_count += 1;
-				if (process_count == 3)
+				if (process_count >= 3)
 				{
 					if (Application.GetStreamProgressForLevel(level_int) == 1)
 					{

@@ -18,6 +18,7 @@ static class Game
 		Screen.width = width;
 		Screen.height = height;
 		Time.timeScale = 1;
+		Host.StreamProgress = 1;
 		Host.SetButton("Jump", false);
 		Lines.Clear();
 		Host.Load(scene);

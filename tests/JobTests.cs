@@ -22,6 +22,14 @@ public class JobTests
 		Assert.Equal(23, Application.loadedLevel);
 		Game.Do("wait 0.4");
 		Assert.Equal(1, Application.loadedLevel);
+
+		Game.Load(0);
+		Host.StreamProgress = 0.5f;
+		Game.Do("tap SplashTab", "wait 1.2");
+		Assert.Equal(23, Application.loadedLevel);
+		Host.StreamProgress = 1;
+		Game.Do("wait 0.2");
+		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]

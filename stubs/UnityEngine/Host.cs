@@ -13,6 +13,8 @@ namespace UnityEngine
 	{
 		/// <summary>Where Debug.Log lines, scene loads and one-shot sounds are written.</summary>
 		public static Action<string> Output = Console.WriteLine;
+		/// <summary>How far every scene has streamed, 0..1; nothing streams here, so 1 unless the host says otherwise.</summary>
+		public static float StreamProgress = 1;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
@@ -305,8 +307,8 @@ namespace UnityEngine
 		public static void LoadLevel(int index) => Host.pendingLoad = index;
 		public static void LoadLevelAdditive(int index) => Host.pendingLoads.Add(index);
 
-		/// <summary>Nothing streams here: every scene is ready.</summary>
-		public static float GetStreamProgressForLevel(int levelIndex) => 1;
+		/// <summary>Nothing streams here: every scene is ready unless the host sets Host.StreamProgress.</summary>
+		public static float GetStreamProgressForLevel(int levelIndex) => Host.StreamProgress;
 	}
 
 	public static class Time
