@@ -362,6 +362,8 @@ public class LevelSelectionManager : MonoBehaviour {
 				// Needs an object named "LoadingScreen" in the scene; it is told to show itself by
 				// message.
 				GameObject.Find ("LoadingScreen").gameObject.SendMessage ("ShowLoadingScreen");
+				// One choice a visit: the coroutine runs on, and later clicks are ignored.
+				enabled = false;
 			}
 
 			// Stops the blink and leaves the next button at a green value of 0.5.
@@ -369,6 +371,7 @@ public class LevelSelectionManager : MonoBehaviour {
 				if (sound == true)
 					audio.PlayOneShot (audio_clip);
 				StartCoroutine (PreviousScene (0.5f));
+				enabled = false;
 				isNextBlink = false;
 				Color color = nextButton.color;
 				color.g = 0.5f;

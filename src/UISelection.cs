@@ -28,11 +28,14 @@ public class UISelection : MonoBehaviour {
 				accept.texture = accept_down_texture;
 				// The 0.5 s delay leaves time for the click sound and the pressed texture to show.
 				StartCoroutine ("LoadGamePlay", 0.5f);
+				// One choice a visit: the coroutine runs on, and later clicks are ignored.
+				enabled = false;
 		
 			} else if (back.HitTest (Input.mousePosition)) {
 				audio.PlayOneShot (audio_clip);
 				back.texture = back_down_texture;
 				StartCoroutine ("LoadBackLevel", 0.5f);
+				enabled = false;
 		
 			}
 		}

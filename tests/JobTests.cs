@@ -49,6 +49,10 @@ public class JobTests
 		Game.Load(1);
 		Game.Do("tap back", "wait 1");
 		Assert.Equal(0, Application.loadedLevel);
+
+		Game.Load(1);
+		Game.Do("tap accept", "tap back", "wait 1.5");
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -98,6 +102,11 @@ public class JobTests
 		Game.Load(2);
 		Game.Do("tap MenuButton", "wait 1");
 		Assert.Equal(1, Application.loadedLevel);
+
+		Preloader.level_int = 5;
+		Game.Load(2);
+		Game.Do("tap Next", "tap MenuButton", "wait 1.5");
+		Assert.Equal(5, Application.loadedLevel);
 	}
 
 	[Fact]
