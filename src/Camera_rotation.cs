@@ -30,7 +30,10 @@ public class Camera_rotation : MonoBehaviour
 	}
 	
 	public virtual void  Start (){
-		
+		// The orbit starts from the camera's own rotation, so the first drag doesn't snap it.
+		Vector3 angles = transform.rotation.eulerAngles;
+		x = angles.y;
+		y = angles.x;
 	}
 		
 	public virtual void  LateUpdate ()

@@ -33,9 +33,7 @@ public class LoseScreen : MonoBehaviour
 		{
 			if (Playagain.HitTest(Input.mousePosition))
 			{
-                // The clone is named "houseadpop(Clone)", so a Find on the plain name may not
-                // match it.
-                Destroy(GameObject.Find("houseadpop"));
+                Destroy(GameObject.Find("houseadpop(Clone)"));
 				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);
@@ -44,7 +42,7 @@ public class LoseScreen : MonoBehaviour
 			}
 			if (Levelselection.HitTest(Input.mousePosition))
 			{
-                Destroy(GameObject.Find("houseadpop"));
+                Destroy(GameObject.Find("houseadpop(Clone)"));
 				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);

@@ -59,7 +59,8 @@ public class SteeringControl : MonoBehaviour
             // Touch y counts up from the bottom while GUI rects count down from the top, so y is
             // flipped before any Contains test.
             Vector2 touchPos = new Vector2(touch.position.x, Screen.height - touch.position.y);
-            if (touch.phase == TouchPhase.Began && touchrect.Contains(touchPos))
+            // A new finger takes the wheel only when no finger holds it.
+            if (touch.phase == TouchPhase.Began && touchrect.Contains(touchPos) && (fingerid < 0))
             {
                 TouchControl.controle_active = true;
                 returning = false;
@@ -117,9 +118,8 @@ public class SteeringControl : MonoBehaviour
                     fingerid = touch.fingerId;
                 }
             }
-            // Any touch that ends inside the area releases the wheel, even one that isn't the
-            // tracked finger.
-            if (((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && (touchrect.Contains(touchPos) || ((touch.fingerId == fingerid) && touchrect.Contains(touchPos))))
+            // The tracked finger ending inside the area releases the wheel.
+            if (((touch.phase == TouchPhase.Ended) || (touch.phase == TouchPhase.Canceled)) && ((touch.fingerId == fingerid) && touchrect.Contains(touchPos)))
             {
                 fingerid = -1;
                 returning = true;

@@ -36,7 +36,7 @@ public class WinScreen : MonoBehaviour
 		{
 		    if (Playagain.HitTest(Input.mousePosition))
 			{
-                Destroy(GameObject.Find("houseadpop"));
+                Destroy(GameObject.Find("houseadpop(Clone)"));
 				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);
@@ -45,7 +45,7 @@ public class WinScreen : MonoBehaviour
 			}
 			if (NextLevel.HitTest(Input.mousePosition))
 			{
-                Destroy(GameObject.Find("houseadpop"));
+                Destroy(GameObject.Find("houseadpop(Clone)"));
 				if (LevelSelectionManager.sound == trueValue)
 				{
 					audio.PlayOneShot(audio_clip);
