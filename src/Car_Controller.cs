@@ -243,8 +243,7 @@ public class Car_Controller : MonoBehaviour
 	/// </summary>
 	public virtual void Handbrake()
 	{
-		bool trueValue = true;
-		if (Input.GetButton("Jump") || (bool)TouchControl.handbrake == trueValue)
+		if (Input.GetButton("Jump") || (bool)TouchControl.handbrake == true)
 		{
 			braked = true;
 		}

@@ -54,7 +54,6 @@ public class Car_parked : MonoBehaviour
 
 	public virtual void Start()
 	{
-        bool trueValue = true;
         // Four sources are added to the main camera: start, crash, looping background, and looping
         // engine, whose volume is driven each frame.
         audio_source = Camera.mainCamera.gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
@@ -84,7 +83,7 @@ public class Car_parked : MonoBehaviour
         wheelController.active = true;
 		pausescreen.active = false;
 
-        if (LevelSelectionManager.sound == trueValue)
+        if (LevelSelectionManager.sound == true)
         {
             audio_source.PlayOneShot(car_start);
             audio_source2.Play();
@@ -94,8 +93,6 @@ public class Car_parked : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool trueValue = true;
-
         // The engine fades by 0.1 per frame and rises by 0.15 while the car is driven, so it
         // settles at the 0.65 cap; the Unity volume property keeps it within 0 to 1.
         audio_source3.volume -= (float)0.1;
@@ -139,7 +136,7 @@ public class Car_parked : MonoBehaviour
 			}
 			((Behaviour)GetComponent(typeof(Car_Controller))).enabled = false;
 		}
-		else if (_collision == trueValue)
+		else if (_collision == true)
 		{
 			wheelController.active = false;
 			control.active = false;
@@ -184,7 +181,7 @@ public class Car_parked : MonoBehaviour
 		
 		// Any open overlay, pause included, sets isCollided and stops the car; it is cleared again
 		// once no overlay is open, so PauseScript can bring the mirror back after a pause.
-		if (losescreen.active == trueValue || winscreen.active == trueValue || timeupscreen.active == trueValue || congscreen.active == trueValue || pausescreen.active == trueValue)
+		if (losescreen.active == true || winscreen.active == true || timeupscreen.active == true || congscreen.active == true || pausescreen.active == true)
 		{
             isCollided = true;
             transform.rigidbody.isKinematic = true;
@@ -206,12 +203,11 @@ public class Car_parked : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		bool trueValue = true;
         // Any collision with a non-Collision object resets _collision, but the lose branch has
         // already latched the car in place.
         if (collision.gameObject.tag == "Collision")
         {
-	        if(LevelSelectionManager.sound == trueValue){
+	        if(LevelSelectionManager.sound == true){
                 audio_source2.Stop();
                 audio_source3.Stop();
                 // No crash sound plays if the car has already won.

@@ -42,14 +42,13 @@ public class Change_camera : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void  Update ()
 	{
-		bool true1 = true;
 		if (Input.GetMouseButtonDown (0) && camera_gui.HitTest (Input.mousePosition)) {
-			if (LevelSelectionManager.sound == true1)
+			if (LevelSelectionManager.sound == true)
 				audio.PlayOneShot (audio_clip);
 			
 			// camera_scene's active state is the toggle state. The driver cameras and arrows are
 			// always set opposite to it.
-			if (camera_scene.active == true1) {
+			if (camera_scene.active == true) {
 				camera_driver.active = true;
 				GameDirectionalArrow.active = false;
 				DiverDirectionalArrow.active = true;

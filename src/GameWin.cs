@@ -15,12 +15,11 @@ public class GameWin : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool trueValue = true;
 		if (Input.GetMouseButtonDown(0))
 		{
 			if (Playagain.HitTest(Input.mousePosition))
 			{
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
@@ -28,7 +27,7 @@ public class GameWin : MonoBehaviour
 			}
             if (menuButton.HitTest(Input.mousePosition))
             {
-                if (LevelSelectionManager.sound == trueValue)
+                if (LevelSelectionManager.sound == true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }

@@ -59,10 +59,9 @@ public class LevelSlider : MonoBehaviour {
     }
     
     public virtual void MouseEventCall () {
-        var is_play_sound = true;
         if (Input.GetMouseButtonDown(0)) {
             if (forward_gui_texture.HitTest(Input.mousePosition)) {
-                if (LevelSelectionManager.sound == is_play_sound)
+                if (LevelSelectionManager.sound == true)
                     audio.PlayOneShot(audio_clip);
                 is_forward = true;
                 is_backward = false;
@@ -70,7 +69,7 @@ public class LevelSlider : MonoBehaviour {
                 is_left_direction = false;
             }
             if (backward_gui_texture.HitTest(Input.mousePosition)) {
-                if (LevelSelectionManager.sound == is_play_sound)
+                if (LevelSelectionManager.sound == true)
                     audio.PlayOneShot(audio_clip);
                 is_forward = false;
                 is_backward = true;

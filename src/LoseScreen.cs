@@ -22,7 +22,6 @@ public class LoseScreen : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool trueValue = true;
 		// tim keeps counting past 20, so the spawn happens only once per enable.
 		tim++;
 		if (tim == 20)
@@ -34,7 +33,7 @@ public class LoseScreen : MonoBehaviour
 			if (Playagain.HitTest(Input.mousePosition))
 			{
                 Destroy(GameObject.Find("houseadpop(Clone)"));
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
@@ -43,7 +42,7 @@ public class LoseScreen : MonoBehaviour
 			if (Levelselection.HitTest(Input.mousePosition))
 			{
                 Destroy(GameObject.Find("houseadpop(Clone)"));
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}

@@ -30,12 +30,11 @@ public class PauseMenuScreen : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool trueValue = true;
 		if (Input.GetMouseButtonDown(0))
 		{
 			if (ContinueTex.HitTest(Input.mousePosition))
 			{
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
@@ -47,7 +46,7 @@ public class PauseMenuScreen : MonoBehaviour
 			if (RestartTex.HitTest(Input.mousePosition))
 			{
 				restartClicked = true;
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
@@ -60,7 +59,7 @@ public class PauseMenuScreen : MonoBehaviour
 			if (MenuButton.HitTest(Input.mousePosition))
 			{
 				restartClicked = true;
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}

@@ -17,15 +17,14 @@ public class TimeUpScreen : MonoBehaviour {
     
     // Update is called once per frame
     public virtual void Update () {
-        var is_play_sound = true;
         if (Input.GetMouseButtonDown(0)) {
             if (Playagain.HitTest(Input.mousePosition)) {
-                if (LevelSelectionManager.sound == is_play_sound)
+                if (LevelSelectionManager.sound == true)
                     audio.PlayOneShot(audio_clip);
                 StartCoroutine(LoadGamePlay(0.5f));
             }
             if (Menu.HitTest(Input.mousePosition)) {
-                if ( LevelSelectionManager.sound == is_play_sound)
+                if ( LevelSelectionManager.sound == true)
                     audio.PlayOneShot(audio_clip);
                 StartCoroutine(GoToMenu(0.5f));
             }

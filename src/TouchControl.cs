@@ -151,22 +151,20 @@ public class TouchControl : MonoBehaviour
 
     public virtual void Update()
     {
-        // This compares against true, so a click sound plays only when sound is switched on.
-        bool flag1 = true;
         // Mouse input also arrives as a left click when a screen is tapped, so the buttons are
         // hit-tested here and not in the touch loop.
         if (Input.GetMouseButtonDown(0))
         {
             if (levelselection.HitTest(Input.mousePosition))
             {
-                if (LevelSelectionManager.sound == flag1)
+                if (LevelSelectionManager.sound == true)
                     audio.PlayOneShot(audio_clip);
                 StartCoroutine(LoadGamePlay(0.5F));
             }
 
             if (pauseButton.HitTest(Input.mousePosition))
             {
-                if (LevelSelectionManager.sound == flag1)
+                if (LevelSelectionManager.sound == true)
                     audio.PlayOneShot(audio_clip);
                 PauseScript.isPaused = true;
             }

@@ -25,7 +25,6 @@ public class WinScreen : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool trueValue = true;
 		// Counts frames; the houseadpop resource is spawned once, on the 20th frame.
 		tim++;
 		if (tim == 20)
@@ -37,7 +36,7 @@ public class WinScreen : MonoBehaviour
 		    if (Playagain.HitTest(Input.mousePosition))
 			{
                 Destroy(GameObject.Find("houseadpop(Clone)"));
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
@@ -46,7 +45,7 @@ public class WinScreen : MonoBehaviour
 			if (NextLevel.HitTest(Input.mousePosition))
 			{
                 Destroy(GameObject.Find("houseadpop(Clone)"));
-				if (LevelSelectionManager.sound == trueValue)
+				if (LevelSelectionManager.sound == true)
 				{
 					audio.PlayOneShot(audio_clip);
 				}
