@@ -54,7 +54,7 @@ public class Car_Controller : MonoBehaviour
 		// Make the center of Gravity of vehicle lower
 		var vehicleCenterOfMass = rigidbody.centerOfMass;
 		// A low centre of mass helps keep the car from rolling over in turns.
-		vehicleCenterOfMass.y = (float)-0.9;
+		vehicleCenterOfMass.y = -0.9f;
 		rigidbody.centerOfMass = vehicleCenterOfMass;
 
 		//To apply correct material to each car.
@@ -62,23 +62,23 @@ public class Car_Controller : MonoBehaviour
 		{
 			// Slider.car_apply_texture values 1 to 4 pick list entries 0 to 3; any other value
 			// keeps the prefab's material.
-			shipBody.renderer.material = (Material)shipBodyMaterial[0];
+			shipBody.renderer.material = shipBodyMaterial[0];
 		}
 		else if (Slider.car_apply_texture == 2)
 		{
-			shipBody.renderer.material = (Material)shipBodyMaterial[1];
+			shipBody.renderer.material = shipBodyMaterial[1];
 		}
 		else if (Slider.car_apply_texture == 3)
 		{
-			shipBody.renderer.material = (Material)shipBodyMaterial[2];
+			shipBody.renderer.material = shipBodyMaterial[2];
 		}
 		else if (Slider.car_apply_texture == 4)
 		{
-			shipBody.renderer.material = (Material)shipBodyMaterial[3];
+			shipBody.renderer.material = shipBodyMaterial[3];
 		}
 		// The car starts kinematic; some other code must release it before physics can move it.
 		transform.rigidbody.isKinematic = true;
-		transform.rigidbody.mass = (float)1250;
+		transform.rigidbody.mass = 1250;
 		transform.rigidbody.freezeRotation = false;
 	}
 
@@ -88,10 +88,10 @@ public class Car_Controller : MonoBehaviour
 		Handbrake();
 		// rpm / 60 * 360 gives degrees per second; for example 60 rpm turns 360 degrees in one
 		// second.
-		wheel_FL_Trans.Rotate(wheel_FL.rpm / 60 * 360 * Time.deltaTime, (float)0, (float)0);
-		wheel_FR_Trans.Rotate(wheel_FR.rpm / 60 * 360 * Time.deltaTime, (float)0, (float)0);
-		wheel_RL_Trans.Rotate(wheel_RL.rpm / 60 * 360 * Time.deltaTime, (float)0, (float)0);
-		wheel_RR_Trans.Rotate(wheel_RR.rpm / 60 * 360 * Time.deltaTime, (float)0, (float)0);
+		wheel_FL_Trans.Rotate(wheel_FL.rpm / 60 * 360 * Time.deltaTime, 0, 0);
+		wheel_FR_Trans.Rotate(wheel_FR.rpm / 60 * 360 * Time.deltaTime, 0, 0);
+		wheel_RL_Trans.Rotate(wheel_RL.rpm / 60 * 360 * Time.deltaTime, 0, 0);
+		wheel_RR_Trans.Rotate(wheel_RR.rpm / 60 * 360 * Time.deltaTime, 0, 0);
 		// Steering Wheel Rotation
 		float steerFL = wheel_FL.steerAngle - wheel_FL_Trans.localEulerAngles.z;
 		Vector3 eulerFL = wheel_FL_Trans.localEulerAngles;
@@ -106,17 +106,17 @@ public class Car_Controller : MonoBehaviour
 		{
 			// With controls off, drag rises by 0.1 per physics step until it passes 10, about 100
 			// steps, and then the car is locked.
-			transform.rigidbody.drag = transform.rigidbody.drag + (float)0.1;
+			transform.rigidbody.drag = transform.rigidbody.drag + 0.1f;
 			if (transform.rigidbody.drag > 10)
 			{
-				transform.rigidbody.drag = (float)50;
+				transform.rigidbody.drag = 50;
 				transform.rigidbody.isKinematic = true;
 				TouchControl.moveCar = 0;
 			}
 		}
 		else
 		{
-			transform.rigidbody.drag = (float)0.8;
+			transform.rigidbody.drag = 0.8f;
 		}
 	}
 
@@ -141,13 +141,13 @@ public class Car_Controller : MonoBehaviour
 		// Motor Controle
 		if (!(currentspeed >= topspeed) && !(currentspeed <= -maxreversespeed))
 		{
-			wheel_RL.motorTorque = (float)(maxtorque * TouchControl.moveCar);
-			wheel_RR.motorTorque = (float)(maxtorque * TouchControl.moveCar);
+			wheel_RL.motorTorque = maxtorque * TouchControl.moveCar;
+			wheel_RR.motorTorque = maxtorque * TouchControl.moveCar;
 		}
 		else
 		{
-			wheel_RL.motorTorque = (float)0;
-			wheel_RR.motorTorque = (float)0;
+			wheel_RL.motorTorque = 0;
+			wheel_RR.motorTorque = 0;
 		}
 		// End Motor Controle
 		
@@ -172,8 +172,8 @@ public class Car_Controller : MonoBehaviour
 		}
 		else
 		{
-			wheel_RL.brakeTorque = (float)0;
-			wheel_RR.brakeTorque = (float)0;
+			wheel_RL.brakeTorque = 0;
+			wheel_RR.brakeTorque = 0;
 		}
 	}
 
@@ -190,13 +190,13 @@ public class Car_Controller : MonoBehaviour
 		// Motor Controle
 		if (!(currentspeed >= topspeed) && !(currentspeed <= -maxreversespeed))
 		{
-			wheel_RL.motorTorque = (float)(maxtorque * TouchControl.moveCar);
-			wheel_RR.motorTorque = (float)(maxtorque * TouchControl.moveCar);
+			wheel_RL.motorTorque = maxtorque * TouchControl.moveCar;
+			wheel_RR.motorTorque = maxtorque * TouchControl.moveCar;
 		}
 		else
 		{
-			wheel_RL.motorTorque = (float)0;
-			wheel_RR.motorTorque = (float)0;
+			wheel_RL.motorTorque = 0;
+			wheel_RR.motorTorque = 0;
 		}
 		// End Motor Controle
 		
@@ -219,8 +219,8 @@ public class Car_Controller : MonoBehaviour
 		}
 		else
 		{
-			wheel_RL.brakeTorque = (float)0;
-			wheel_RR.brakeTorque = (float)0;
+			wheel_RL.brakeTorque = 0;
+			wheel_RR.brakeTorque = 0;
 		}
 	}
 
@@ -232,7 +232,7 @@ public class Car_Controller : MonoBehaviour
 
 	public virtual IEnumerator StopPreviosKinematic()
 	{
-		yield return new WaitForSeconds((float)0.01);
+		yield return new WaitForSeconds(0.01f);
 		// StopCoroutine by name only stops coroutines that were started by that same name string.
 		StopCoroutine("RigidbodyKinematic");
 	}
@@ -243,7 +243,7 @@ public class Car_Controller : MonoBehaviour
 	/// </summary>
 	public virtual void Handbrake()
 	{
-		if (Input.GetButton("Jump") || (bool)TouchControl.handbrake == true)
+		if (Input.GetButton("Jump") || TouchControl.handbrake == true)
 		{
 			braked = true;
 		}
@@ -255,8 +255,8 @@ public class Car_Controller : MonoBehaviour
 		{
 			wheel_RL.brakeTorque = maxBrakeTorque;
 			wheel_RR.brakeTorque = maxBrakeTorque;
-			wheel_RL.motorTorque = (float)0;
-			wheel_RR.motorTorque = (float)0;
+			wheel_RL.motorTorque = 0;
+			wheel_RR.motorTorque = 0;
 		}
 	}
 }

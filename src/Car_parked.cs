@@ -95,13 +95,13 @@ public class Car_parked : MonoBehaviour
 	{
         // The engine fades by 0.1 per frame and rises by 0.15 while the car is driven, so it
         // settles at the 0.65 cap; the Unity volume property keeps it within 0 to 1.
-        audio_source3.volume -= (float)0.1;
-        if (audio_source3.volume == (float)0)
-            audio_source3.volume = (float)0;
+        audio_source3.volume -= 0.1f;
+        if (audio_source3.volume == 0)
+            audio_source3.volume = 0;
 
         if( TouchControl.moveCar == 1 || TouchControl.moveCar == -1 )
 		{			
-			audio_source3.volume += (float)0.15;
+			audio_source3.volume += 0.15f;
             if (audio_source3.volume > 0.65f)
                 audio_source3.volume = 0.65f;
         }

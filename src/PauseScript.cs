@@ -23,7 +23,7 @@ public class PauseScript : MonoBehaviour
 		// While a restart is waiting, the freeze is skipped so the delayed load can still run.
 		if (isPaused && !PauseMenuScreen.restartClicked)
 		{
-			Time.timeScale = (float)0;
+			Time.timeScale = 0;
 			pausescreen.active = true;
 			if (Change_camera.driverBackCameraActive)
 			{

@@ -32,13 +32,13 @@ public class SteeringControl : MonoBehaviour
         // when it is, it overrides this one.
         if ((width > 480) || (height > 320))
         {
-            rect = new Rect(0.0F, ((float)Screen.height - 350), 340.0F, 340.0F);
-            touchrect = new Rect(0.0F, ((float)Screen.height - 350), (float)350.0F, (float)350.0F);
+            rect = new Rect(0.0F, (Screen.height - 350), 340.0F, 340.0F);
+            touchrect = new Rect(0.0F, (Screen.height - 350), 350.0F, 350.0F);
         }
         if ((width < 481) || (height < 321))
         {
-            rect = new Rect(20.0F, ((float)Screen.height - 165), 160.0F, 160.0F);
-            touchrect = new Rect(15.0F, ((float)Screen.height - 175), 175.0F, 175.0F);
+            rect = new Rect(20.0F, (Screen.height - 165), 160.0F, 160.0F);
+            touchrect = new Rect(15.0F, (Screen.height - 175), 175.0F, 175.0F);
         }
     }
     public virtual void Update()
