@@ -16,9 +16,8 @@ public class Timer : MonoBehaviour
 
 	public virtual void Start()
 	{
-		float rootHeight = 30f;
 		Vector3 rootPosition = transform.root.position;
-		rootPosition.y = rootHeight;
+		rootPosition.y = 30f;
 		transform.root.position = rootPosition;
 		timer = (TextMesh)GetComponent(typeof(TextMesh));
 		timeup = false;
@@ -74,7 +73,6 @@ public class Timer : MonoBehaviour
 			miliseconds = 0;
 		}
 		miliseconds += Time.deltaTime * 100;
-		int displayMiliseconds = (int)miliseconds;
-		timer.text = string.Empty + minutes + ":" + seconds + ":" + displayMiliseconds;
+		timer.text = string.Empty + minutes + ":" + seconds + ":" + (int)miliseconds;
 	}
 }

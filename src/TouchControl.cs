@@ -52,99 +52,83 @@ public class TouchControl : MonoBehaviour
         // order, so the last one to match decides the position and size.
         if ((((Screen.width > 480) || (Screen.height > 320)) && ((Screen.width < 855) || (Screen.height < 481))))
         {
-            float xpos = 0.09F;
             Vector3 joypos = joystick_area_tran.transform.position;
             // GUITexture positions are in viewport units from 0 to 1, so 0.09 means 9% of the
             // screen.
-            joypos.x = xpos;
+            joypos.x = 0.09F;
             joystick_area_tran.transform.position = joypos;
 
-            float ypos = 0.09F;
             Vector3 joypos2 = joystick_area_tran.transform.position;
-            joypos2.y = ypos;
+            joypos2.y = 0.09F;
             joystick_area_tran.transform.position = joypos2;
 
-            int joy_width = 310;
             // Rect is a struct, so it is copied out, edited, and assigned back.
-            Rect joy_width2 = joystick_area.pixelInset;
-            joy_width2.width = joy_width;
-            joystick_area.pixelInset = joy_width2;
+            Rect joy_inset = joystick_area.pixelInset;
+            joy_inset.width = 310;
+            joystick_area.pixelInset = joy_inset;
 
-            int joy_height = 310;
-            Rect joy_height2 = joystick_area.pixelInset;
-            joy_height2.height = joy_height;
-            joystick_area.pixelInset = joy_height2;
+            Rect joy_inset2 = joystick_area.pixelInset;
+            joy_inset2.height = 310;
+            joystick_area.pixelInset = joy_inset2;
 
         }
         if ((((Screen.width > 854) || (Screen.height > 480)) && ((Screen.width < 1025) || (Screen.height < 601))))
         {
-            float xpos = 0.075F;
             Vector3 joypos = joystick_area_tran.transform.position;
-            joypos.x = xpos;
+            joypos.x = 0.075F;
             joystick_area_tran.transform.position = joypos;
 
-            float ypos = 0.075F;
             Vector3 joypos2 = joystick_area_tran.transform.position;
-            joypos2.y = ypos;
+            joypos2.y = 0.075F;
             joystick_area_tran.transform.position = joypos2;
 
-            int joy_width = 310;
-            Rect joy_width2 = joystick_area.pixelInset;
-            joy_width2.width = joy_width;
-            joystick_area.pixelInset = joy_width2;
+            Rect joy_inset = joystick_area.pixelInset;
+            joy_inset.width = 310;
+            joystick_area.pixelInset = joy_inset;
 
-            int joy_height = 310;
-            Rect joy_height2 = joystick_area.pixelInset;
-            joy_height2.height = joy_height;
-            joystick_area.pixelInset = joy_height2;
+            Rect joy_inset2 = joystick_area.pixelInset;
+            joy_inset2.height = 310;
+            joystick_area.pixelInset = joy_inset2;
 
         }
         if ((((Screen.width > 1024) || (Screen.height > 600)) && ((Screen.width < 1281) || (Screen.height < 801))))
         {
-            float xpos = 0.06F;
             Vector3 joypos = joystick_area_tran.transform.position;
-            joypos.x = xpos;
+            joypos.x = 0.06F;
             joystick_area_tran.transform.position = joypos;
 
-            float ypos = 0.065F;
             Vector3 joypos2 = joystick_area_tran.transform.position;
-            joypos2.y = ypos;
+            joypos2.y = 0.065F;
             joystick_area_tran.transform.position = joypos2;
 
-            int joy_width = 310;
-            Rect joy_width2 = joystick_area.pixelInset;
-            joy_width2.width = joy_width;
-            joystick_area.pixelInset = joy_width2;
+            Rect joy_inset = joystick_area.pixelInset;
+            joy_inset.width = 310;
+            joystick_area.pixelInset = joy_inset;
 
-            int joy_height = 310;
-            Rect joy_height2 = joystick_area.pixelInset;
-            joy_height2.height = joy_height;
-            joystick_area.pixelInset = joy_height2;
+            Rect joy_inset2 = joystick_area.pixelInset;
+            joy_inset2.height = 310;
+            joystick_area.pixelInset = joy_inset2;
 
         }
         // Small screens (up to 480x320) get a smaller 180 px joystick area, and this runs last so
         // it takes priority.
         if ((Screen.width < 481) || (Screen.height < 321))
         {
-            float xpos = 0.15F;
             Vector3 joypos = joystick_area_tran.transform.position;
-            joypos.x = xpos;
+            joypos.x = 0.15F;
             joystick_area_tran.transform.position = joypos;
 
-            float ypos = 0.11F;
             Vector3 joypos2 = joystick_area_tran.transform.position;
-            joypos2.y = ypos;
+            joypos2.y = 0.11F;
             joystick_area_tran.transform.position = joypos2;
 
-            int joy_width = 180;
-            Rect joy_width2 = joystick_area.pixelInset;
-            joy_width2.width = joy_width;
-            joystick_area.pixelInset = joy_width2;
+            Rect joy_inset = joystick_area.pixelInset;
+            joy_inset.width = 180;
+            joystick_area.pixelInset = joy_inset;
 
-            int joy_height = 180;
-            Rect joy_height2 = joystick_area.pixelInset;
-            joy_height2.height = joy_height;
-            joystick_area.pixelInset = joy_height2;
+            Rect joy_inset2 = joystick_area.pixelInset;
+            joy_inset2.height = 180;
+            joystick_area.pixelInset = joy_inset2;
 
         }
     }
