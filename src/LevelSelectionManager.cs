@@ -448,9 +448,9 @@ public class LevelSelectionManager : MonoBehaviour {
 			}
 		}
 		isNextBlink = true;
-		var ob = nextButton.color;
-		ob.g = 0.5f;
-		nextButton.color = ob;
+		var color = nextButton.color;
+		color.g = 0.5f;
+		nextButton.color = color;
 	}
 
 	/// <summary>
